@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PreloadSkip : MonoBehaviour 
+{
+	void Start () 
+	{
+		Application.LoadLevel("Lobby");
+	}
+}

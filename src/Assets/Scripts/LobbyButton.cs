@@ -6,7 +6,7 @@ public class LobbyButton : MonoBehaviour {
 
     public virtual void Act()
     {
-        if (buttonType == ButtonType.Play)
+        if (buttonType == ButtonType.LoadLevel)
         {
             Application.LoadLevel(levelToLoad);
         }

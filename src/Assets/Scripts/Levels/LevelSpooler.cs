@@ -183,10 +183,6 @@ public class LevelSpooler : MonoBehaviour
 		Speed += speedIncreaseRate*Time.deltaTime * pauseRatio;
 
 
-		if(Input.GetKeyDown(KeyCode.P))
-		{
-			Pause();
-		}
 	}
 
 

@@ -7,6 +7,10 @@ public class PauseButton : LobbyButton {
 
 	private bool pauseMode = true;
 
+	void Update(){
+		if (Input.GetKeyDown(KeyCode.P)) Act();
+	}
+
 	public override void Act(){
 		if (!PlayerControls.GameOver){
 			LevelSpooler.Pause();

@@ -31,7 +31,7 @@ public class RuleTests
 	[Fact]
 	public void ScoreServerKeepsTheHigherOfTwoSavedScores()
 	{
-		Host.Reset();
+		Game.Start();
 		Assert.Equal(0f, ScoreServer.GetLocalScore());
 		ScoreServer.SaveLocalScore(900f);
 		ScoreServer.SaveLocalScore(400f);

@@ -64,7 +64,6 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled = true;
 		public bool isTrigger;
 		internal virtual Box Bounds() { Vector3 p = transform.position; return new Box { min = p, max = p }; }
 	}
@@ -102,7 +101,7 @@ namespace UnityEngine
 			foreach (GameObject go in Host.Objects)
 				if (go.activeInHierarchy)
 					foreach (Component c in go.components)
-						if (c is Collider && ((Collider)c).enabled) list.Add((Collider)c);
+						if (c is Collider) list.Add((Collider)c);
 			return list;
 		}
 

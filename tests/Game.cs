@@ -52,5 +52,4 @@ static class Game
 
 	public static string Text(string name) { return Find(name).GetComponent<TextMesh>().text; }
 	public static string Texture(string name) { return Find(name).GetComponent<Renderer>().material.mainTexture.name; }
-	public static bool Said(string line) { return Heard.Contains(line); }
 }

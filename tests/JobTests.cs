@@ -18,7 +18,7 @@ public class JobTests
 		Game.Do("wait 0.1");
 		Game.Tap("Play");
 		Game.Do("wait 0.1");
-		Assert.True(Game.Said("scene Gameplay"));
+		Assert.Contains("scene Gameplay", Game.Heard);
 		Assert.Single(Host.Objects, o => o.name == "AudioManager");
 		Assert.Single(Host.Objects, o => o.name == "SocialScores");
 	}

@@ -41,11 +41,11 @@ public static class Play
 	{
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return;
-		float x = w.Length > 2 ? Number(w[1]) : 0f, y = w.Length > 2 ? Number(w[2]) : 0f;
+		float x = w.Length > 2 && w[0] != "key" ? Number(w[1]) : 0f, y = w.Length > 2 && w[0] != "key" ? Number(w[2]) : 0f;
 		switch (w[0])
 		{
 			case "wait":
-				Frames(Seconds(w[1]));
+				Frames(w.Length > 1 ? Seconds(w[1]) : 1);
 				break;
 			case "key":
 				KeyCode key = Enum.Parse<KeyCode>(w[1]);
@@ -56,7 +56,7 @@ public static class Play
 			case "click":
 			case "press":
 				Host.Mouse(x, y, true);
-				Frames(w[0] == "press" ? Seconds(w[3]) : 1);
+				Frames(w[0] == "press" && w.Length > 3 ? Seconds(w[3]) : 1);
 				Host.Mouse(x, y, false);
 				break;
 			case "touch":

@@ -156,7 +156,6 @@ public class PlayerControls : MonoBehaviour {
 
 	void AirTrackingOff() {
 		airGauge.Hide();
-		curAir = maxAir;
 		
 		if (newDive) {
 			newDive = false;
@@ -166,6 +165,7 @@ public class PlayerControls : MonoBehaviour {
 
 			TheRussianJudge.ComeUpForAir(curAir);
 		}
+		curAir = maxAir;
 	}
 
 	void AirTracking() {
@@ -235,6 +235,9 @@ public class PlayerControls : MonoBehaviour {
 		
 		// Spin the whale so it's flipping now
 		whale.Apex();
+		if (curInstruction == instruction) {
+			currentMode = PlayerMoveMode.Falling;
+		}
 
 
 		float fallProgress = 0f;
@@ -265,7 +268,7 @@ public class PlayerControls : MonoBehaviour {
 		}
 		
 		
-		if (CheckDive() == true) {
+		if (curInstruction == instruction && CheckDive() == true) {
 			currentMode = PlayerMoveMode.Swimming;
 			Dive();
 		}

@@ -38,6 +38,9 @@ public class JobTests
 		Game.Start(RuntimePlatform.IPhonePlayer);
 		Game.Tap("Play");
 		Assert.Contains("scene Gameplay", Game.Heard);
+		Game.Start();
+		Game.Do("press 640 534");
+		Assert.Equal("scene Gameplay", Game.Heard.Last());
 	}
 
 	[Fact]
@@ -155,6 +158,8 @@ public class JobTests
 		Assert.Equal(whale, Game.Find("Whale").transform.position.y, 1);
 		Assert.Equal(1, TheRussianJudge.Jumps);
 		Assert.NotNull(Game.Find("Splash(Clone)"));
+		Game.Do("wait 0.2", "key UpArrow 0.5");
+		Assert.Equal(2, TheRussianJudge.Jumps);
 	}
 
 	[Fact]
@@ -173,6 +178,10 @@ public class JobTests
 		Game.Do("press 640 176 7.5");
 		Assert.Contains("sound drown", Game.Heard);
 		Assert.True(PlayerControls.GameOver);
+		// the judge hears of the air that was left when the whale came up, not of a full breath
+		Game.Run(seed: 19);
+		Game.Do("press 640 176 5.5", "wait 2");
+		Assert.True(TheRussianJudge.RussianScore() > 1.5f + 0.5f + 1f);
 	}
 
 	[Fact]
@@ -208,6 +217,10 @@ public class JobTests
 		Assert.NotNull(Game.Find("WagonExplosion(Clone)"));
 		Assert.Null(Game.Find("Wagon"));
 		Assert.Null(Game.Find("Rope"));
+		// a player who holds the pointer low as the jump ends in a crash does not dive on after game over
+		Game.Run(seed: 5);
+		Game.Do("wait 4.7", "key Space", "press 640 176 2");
+		Assert.Equal(0f, TheRussianJudge.DiveLength);
 	}
 
 	[Fact]

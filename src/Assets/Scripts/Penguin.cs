@@ -58,7 +58,7 @@ public class Penguin : MonoBehaviour
 	
 	public void Reset(){
 		jumped = false;
-		frameSkipNormal = Random.Range(frameSkipNormal - 0.025f, frameSkipNormal + 0.025f);
+		frameSkipNormal = Random.Range(0.15f - 0.025f, 0.15f + 0.025f);
 	}
 	
 	IEnumerator Jump(){

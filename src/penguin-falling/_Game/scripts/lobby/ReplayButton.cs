@@ -20,7 +20,8 @@ public class ReplayButton : LobbyButton {
 	}
 
 	public void ShowUp(){
-		StartCoroutine(Appear());
+		if (!renderer.enabled)
+			StartCoroutine(Appear());
 	}
 
 	public override void Act(){

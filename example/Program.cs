@@ -41,27 +41,28 @@ public static class Play
 	{
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return;
-		float x = w.Length > 2 && w[0] != "key" ? Number(w[1]) : 0f, y = w.Length > 2 && w[0] != "key" ? Number(w[2]) : 0f;
+		bool at = w.Length > 2 && w[0] != "key";
+		float x = at ? Number(w[1]) : 0f, y = at ? Number(w[2]) : 0f;
 		switch (w[0])
 		{
 			case "wait":
-				Frames(w.Length > 1 ? Seconds(w[1]) : 1);
+				Frames(Seconds(w, 1));
 				break;
 			case "key":
 				KeyCode key = Enum.Parse<KeyCode>(w[1]);
 				Host.Key(key, true);
-				Frames(w.Length > 2 ? Seconds(w[2]) : 1);
+				Frames(Seconds(w, 2));
 				Host.Key(key, false);
 				break;
 			case "click":
 			case "press":
 				Host.Mouse(x, y, true);
-				Frames(w[0] == "press" && w.Length > 3 ? Seconds(w[3]) : 1);
+				Frames(w[0] == "press" ? Seconds(w, 3) : 1);
 				Host.Mouse(x, y, false);
 				break;
 			case "touch":
 				Host.Touch(x, y, true);
-				Frames(w.Length > 3 ? Seconds(w[3]) : 1);
+				Frames(Seconds(w, 3));
 				Host.Touch(x, y, false);
 				Frames(1);
 				break;
@@ -76,7 +77,8 @@ public static class Play
 
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-	static int Seconds(string s) { return Math.Max(1, (int)Math.Round(Number(s) / Host.FrameTime)); }
+	// the frames in the seconds that word i gives, or one frame if the line has no such word
+	static int Seconds(string[] w, int i) { return w.Length > i ? Math.Max(1, (int)Math.Round(Number(w[i]) / Host.FrameTime)) : 1; }
 
 	static void Frames(int count)
 	{

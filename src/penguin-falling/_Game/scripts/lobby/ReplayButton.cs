@@ -38,8 +38,7 @@ public class ReplayButton : LobbyButton {
 		//Ease in from 0 scale
 		while (t < 1){
 			t += Time.deltaTime / timer;
-			float x = t;
-			transform.localScale = new Vector3(Mathf.Sqrt(x)*Mathf.Cos(x*2*Mathf.PI)*1.25f, 1.25f, 1.25f);
+			transform.localScale = new Vector3(Mathf.Sqrt(t)*Mathf.Cos(t*2*Mathf.PI)*1.25f, 1.25f, 1.25f);
 			yield return 0;
 		}
 

@@ -26,8 +26,7 @@ public class OceanFloor : MonoBehaviour
         offset += parallaxScale * LevelSpooler.Speed * LevelSpooler.PauseRatio * Time.deltaTime;
         if (offset > 16f) {
             offset -= 16f;
-			Transform temp = floors[0];
-			floors.Add(temp);
+			floors.Add(floors[0]);
 			floors.RemoveAt(0);
         }
 		

@@ -30,7 +30,7 @@ public class Scenery : MonoBehaviour
 
         if (transform.position.x < -8.5f - Mathf.Abs(transform.localScale.x*2f)) {
 			if (loop){
-				transform.position = new Vector3((float)Random.Range(9, 12), Random.Range(-5f, -4f), Random.Range(-2.5f, -1f));
+				transform.position = new Vector3(Random.Range(9, 12), Random.Range(-5f, -4f), Random.Range(-2.5f, -1f));
 				transform.localScale *= Mathf.Lerp(0.5f, 1f, transform.position.z / -2f);
 		
 				//Resize for depth

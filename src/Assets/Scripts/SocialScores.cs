@@ -50,10 +50,7 @@ public class SocialScores : MonoBehaviour
         {
             if (Swarm.isLoggedIn())
             {
-                if (Swarm.isLoggedIn())
-                {
-                    SwarmLeaderboard.submitScore(4345, (float)score);
-                }
+                SwarmLeaderboard.submitScore(4345, score);
             }
         }
     }

@@ -28,8 +28,8 @@ public class AirGauge : MonoBehaviour {
 			bubble.transform.localPosition = new Vector3(startX - (numBubbles-1f)/2f + i, 0, 0);
 			bubble.bounceOffset = i*0.2f;
 
-			bubble.minAir = Mathf.Max(0, ((float)i) / ((float)numBubbles) - bubbleOverlap);
-			bubble.maxAir = Mathf.Min(1, ((float)(i + 1))/((float)numBubbles) + bubbleOverlap);
+			bubble.minAir = Mathf.Max(0, (float)i / numBubbles - bubbleOverlap);
+			bubble.maxAir = Mathf.Min(1, (float)(i + 1) / numBubbles + bubbleOverlap);
 			bubbles.Add(bubble);
 		}
 

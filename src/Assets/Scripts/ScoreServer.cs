@@ -11,8 +11,8 @@ public class ScoreServer
         }
         else
         {
-            float oldFloat = PlayerPrefs.GetFloat("Score");
-            if (oldFloat < score)
+            float oldScore = PlayerPrefs.GetFloat("Score");
+            if (oldScore < score)
             {
                 PlayerPrefs.SetFloat("Score", score);
             }
